@@ -70,9 +70,11 @@ public class smoothcameracshar : MonoBehaviour {
 		
 		Quaternion currentRotation = Quaternion.Euler (0, currentAngel, 0);
 		
-		// The camera sits distance units behind the car along the damped yaw, then aims at it.
+		// The camera sits distance units behind the car along the damped yaw, rises to the damped
+		// height, then aims at it.
 		transform.position = car.position;
 		transform.position -= currentRotation * Vector3.forward * distance;
+		transform.position = new Vector3(transform.position.x, myHeight, transform.position.z);
 				
 		
 		transform.LookAt (car);

@@ -126,6 +126,7 @@ public class GameTests {
 		Assert.Equal(70f, Get<Camera>("Camera").fieldOfView);
 		Assert.Equal(car.position.x, camera.position.x, 2);
 		Assert.Equal(car.position.z - 10, camera.position.z, 2);
+		Assert.Equal(car.position.y + 5, camera.position.y, 1);
 		Vector3 aim = Quaternion.Euler(camera.eulerAngles.x, camera.eulerAngles.y, 0) * Vector3.forward;
 		Vector3 toCar = car.position - camera.position;
 		Assert.Equal(0, (aim - toCar * (1 / toCar.magnitude)).magnitude, 3);
