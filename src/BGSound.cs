@@ -20,11 +20,6 @@ public class BGSound : MonoBehaviour {
 		backgrnd.Stop();
 	}
 
-	public void playAreaPlay () {
-		if(!playArea.isPlaying)
-			playArea.Play();
-	}
-
 	public void playAreaStop () {
 		playArea.Stop();
 	}

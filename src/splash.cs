@@ -165,7 +165,7 @@ public class splash : MonoBehaviour {
 			M_off_img.enabled =true;
 			PlayerPrefs.SetInt("CityTruck_Music",0);
 			SoundObject.backgrndOff();
-			SoundObject.playAreaPlay();
+			SoundObject.playAreaStop();
 
 		}
 

@@ -31,29 +31,29 @@ public class GameTests {
 		Player.Frame();
 	}
 
-	/// <summary>Music and sound flags; the four images and the background music, 1 when on.</summary>
+	/// <summary>Music and sound flags; the four images, the background and play-area music, 1 when on.</summary>
 	static string Title () {
 		return PlayerPrefs.GetInt("CityTruck_Music") + "" + PlayerPrefs.GetInt("CityTruck_Sound") + " "
-			+ string.Concat(new[] { "M_on_img", "M_off_img", "S_on_img", "S_off_img", "backgrnd" }.Select(n => On(n) ? 1 : 0));
+			+ string.Concat(new[] { "M_on_img", "M_off_img", "S_on_img", "S_off_img", "backgrnd", "playArea" }.Select(n => On(n) ? 1 : 0));
 	}
 
 	[Fact]
 	public void TitleScreenKeepsTheMusicAndSoundChoice () {
-		Assert.Equal("11 10101", Title());
+		Assert.Equal("11 101010", Title());
 		Game.Type("MusicOffClick");
 		Game.Type("SoundOffClick");
-		Assert.Equal("00 01010", Title());
+		Assert.Equal("00 010100", Title());
 
 		// A repeated tap must leave even a stray image alone.
 		Get<RawImage>("M_off_img").enabled = Get<RawImage>("S_off_img").enabled = false;
 		Game.Type("MusicOffClick");
 		Game.Type("SoundOffClick");
-		Assert.Equal("00 00000", Title());
+		Assert.Equal("00 000000", Title());
 
 		Game.Begin();
-		Assert.Equal("00 01010", Title());
+		Assert.Equal("00 010100", Title());
 		Game.Type("MusicOnClick");
-		Assert.Equal("10 10011", Title());
+		Assert.Equal("10 100110", Title());
 	}
 
 	[Fact]
@@ -118,6 +118,7 @@ public class GameTests {
 
 	[Fact]
 	public void FollowCameraSitsBehindTheCarAndSwingsRoundWhenReversing () {
+		PlayerPrefs.SetInt("MyCar", 2);
 		Enter("loading");
 		Transform car = GameObject.Find("car1").transform;
 		Transform camera = GameObject.Find("Camera").transform;
