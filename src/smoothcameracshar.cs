@@ -42,8 +42,8 @@ public class smoothcameracshar : MonoBehaviour {
 		
 			
 		    
-			// Only CarId 0 binds a target here, and it needs an object named "car1" in the scene.
-			if(CarId==0){
+			// Every choice drives the one car here, an object named "car1" in the scene.
+			if(CarId>=0){
 				selectedCar1.SetActive(true);
 			    
 				 car=GameObject.Find("car1").transform;
