@@ -9,8 +9,8 @@ public class smoothcameracshar : MonoBehaviour {
 	private Transform car;
 
 	
-	private float wantedAngel;
-	private float myHeight;
+	private float wantedAngle;
+	private float currentHeight;
 	
 	public float distance = 10.0f;
 	public float height = 5.0f;
@@ -21,7 +21,7 @@ public class smoothcameracshar : MonoBehaviour {
 	public float rotationDamping = 3.0f;
 	
     private float DefaultFOV =60f;
-	private float zoomRacio =0.5f;
+	private float zoomRatio =0.5f;
 	
 	
 
@@ -57,24 +57,24 @@ public class smoothcameracshar : MonoBehaviour {
 	
 	
 	void LateUpdate () {
-		wantedAngel = rotationVector.y + angle;        
+		wantedAngle = rotationVector.y + angle;        
 		float wantedHeight = car.position.y + height;
-		float currentAngel = transform.localEulerAngles.y;
-		myHeight = transform.position.y;
+		float currentAngle = transform.localEulerAngles.y;
+		currentHeight = transform.position.y;
 		
 		// Damping is scaled by frame time. With rotationDamping 3 at 60 fps, each frame closes
 		// about 5% of the gap.
-		currentAngel = Mathf.LerpAngle (currentAngel, wantedAngel, rotationDamping * Time.deltaTime * speed);
-		myHeight = Mathf.Lerp (myHeight, wantedHeight, heightDamping * Time.deltaTime * speed);
+		currentAngle = Mathf.LerpAngle (currentAngle, wantedAngle, rotationDamping * Time.deltaTime * speed);
+		currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping * Time.deltaTime * speed);
 		
 		
-		Quaternion currentRotation = Quaternion.Euler (0, currentAngel, 0);
+		Quaternion currentRotation = Quaternion.Euler (0, currentAngle, 0);
 		
 		// The camera sits distance units behind the car along the damped yaw, rises to the damped
 		// height, then aims at it.
 		transform.position = car.position;
 		transform.position -= currentRotation * Vector3.forward * distance;
-		transform.position = new Vector3(transform.position.x, myHeight, transform.position.z);
+		transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
 				
 		
 		transform.LookAt (car);
@@ -106,7 +106,7 @@ public class smoothcameracshar : MonoBehaviour {
 
 		float currentSpeed = car.GetComponent<Rigidbody>().velocity.magnitude;		
 		// FOV widens with speed. At 20 m/s, 60 + 20 × 0.5 = 70 degrees.
-		GetComponent<Camera>().fieldOfView = DefaultFOV + currentSpeed * zoomRacio;	
+		GetComponent<Camera>().fieldOfView = DefaultFOV + currentSpeed * zoomRatio;	
 	}
 	
 	
