@@ -22,8 +22,7 @@ public class splash : MonoBehaviour {
 	void Start () {
 
 		// Needs a "forSound" object carrying BGSound, looked up by name.
-		GameObject obj1 = GameObject.Find("forSound");
-		BGSound startSound = obj1.GetComponent<BGSound>();
+		BGSound startSound = GameObject.Find("forSound").GetComponent<BGSound>();
 
 		startSound.backgrndOn();        
 		startSound.playAreaStop();
@@ -34,8 +33,7 @@ public class splash : MonoBehaviour {
 		option.enabled =false;
 
 
-		GameObject obj = GameObject.Find("forSound");
-		SoundObject = obj.GetComponent<BGSound>();
+		SoundObject = GameObject.Find("forSound").GetComponent<BGSound>();
 
 
 
