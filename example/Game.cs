@@ -40,7 +40,7 @@ public static class Game {
 			car.AddComponent<Rigidbody>();
 			Add<Camera>("Camera").gameObject.AddComponent<smoothcameracshar>().selectedCar1 = car;
 			Text time = Add<Text>("time");
-			time.gameObject.AddComponent<timeeee>().time = time;
+			time.gameObject.AddComponent<racetimer>().time = time;
 		};
 		Player.Load("splash");
 		Player.Frame();

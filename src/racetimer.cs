@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 
 
-public class timeeee : MonoBehaviour {
+public class racetimer : MonoBehaviour {
 	public int a = 0;
 	
 	public Text time;
